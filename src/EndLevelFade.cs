@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EndLevelFade : MonoBehaviour {
+	void Start () {
+		ImageEffectPresets.Instance.FadeFromWhite();
+	}
+}
