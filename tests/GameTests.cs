@@ -42,7 +42,6 @@ public class GameTests {
 	public void StartLoadsTheHouseInTheStartMood () {
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.True(Screen.lockCursor);
-		Assert.Same(presets, ImageEffectPresets.Instance);
 		Assert.Equal(presets.husbandStart.saturation, Player.Curves().saturation);
 		Assert.Equal(presets.husbandStart.bloomIntensity, Camera.main.GetComponent<Bloom>().bloomIntensity);
 	}

@@ -53,7 +53,6 @@ namespace UnityEngine {
 		}
 	}
 	
-	[AttributeUsage(AttributeTargets.Class)]
 	public class RequireComponent : Attribute {
 		public Type type;
 		
