@@ -34,7 +34,7 @@ public class MemoryObject : MonoBehaviour {
 			StartCoroutine(FadeAudio(source, source.volume, 0, duration));
 		}
 		
-		yield return new WaitForSeconds(ImageEffectPresets.Instance.levelTransitionDuration);
+		yield return new WaitForSeconds(duration);
 		
 		Application.LoadLevel(levelToTrigger);
 	}
