@@ -86,7 +86,7 @@ public class ImageEffectPresets : MonoBehaviour {
 				// Set up effects
 				switch (level) {
 					case 0:
-						// Loads this higuh up so we don't screw up the application order (this is an annoying hack)
+						// Loads this high up so we don't screw up the application order (this is an annoying hack)
 						SetUpPreset(husbandEnd);
 					break;
 					
